@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Adds one to the raw quaternion z component every frame, so the spin speed follows the frame
-/// rate.
+/// Turns the blades one degree about their own z axis every frame, so the spin speed follows the
+/// frame rate.
 /// </summary>
 public class AspasMov : MonoBehaviour
 {  
@@ -13,8 +13,6 @@ public class AspasMov : MonoBehaviour
 
     void Update()
     {
-        Quaternion rotation = transform.rotation;
-        rotation.z++;
-        transform.rotation = rotation;
+        transform.Rotate(0, 0, 1);
     }
 }

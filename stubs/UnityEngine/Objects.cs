@@ -108,6 +108,10 @@ namespace UnityEngine
             Vector3 direction = worldPosition - position;
             if (direction.magnitude > 0) rotation = Quaternion.LookRotation(direction);
         }
+
+        /// <summary>Turns about the object's own axes, in degrees.</summary>
+        public void Rotate(float xAngle, float yAngle, float zAngle) => localRotation = localRotation
+            * Quaternion.AngleAxis(yAngle, Vector3.up) * Quaternion.AngleAxis(xAngle, Vector3.right) * Quaternion.AngleAxis(zAngle, Vector3.forward);
     }
 
     public class Behaviour : Component
