@@ -12,22 +12,22 @@ namespace UnityEngine
     public static class Host
     {
         internal const float FrameSeconds = 0.02f;
-        public static readonly List<GameObject> Objects = new List<GameObject>();
+        public static readonly List<GameObject> Objects = new();
         /// <summary>Axis values for the coming frames; unset axes are 0.</summary>
-        public static readonly Dictionary<string, float> Axes = new Dictionary<string, float>();
+        public static readonly Dictionary<string, float> Axes = new();
         /// <summary>Keys pressed in the coming frame only.</summary>
-        public static readonly HashSet<KeyCode> Pressed = new HashSet<KeyCode>();
-        public static readonly List<AudioClip> Played = new List<AudioClip>();
+        public static readonly HashSet<KeyCode> Pressed = new();
+        public static readonly List<AudioClip> Played = new();
         public static string SceneAsked;
         public static bool QuitAsked;
         public static Texture2D CursorTexture;
         /// <summary>The frame clock, which timeScale does not change, and scaled time.</summary>
         public static double Clock, ScaledTime;
 
-        internal static readonly List<Object> doomed = new List<Object>();
-        static readonly List<(MonoBehaviour owner, IEnumerator routine, Func<bool> ready)> routines = new List<(MonoBehaviour, IEnumerator, Func<bool>)>();
-        static List<(Collider, Collider)> touching = new List<(Collider, Collider)>();
-        static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+        internal static readonly List<Object> doomed = new();
+        static readonly List<(MonoBehaviour owner, IEnumerator routine, Func<bool> ready)> routines = new();
+        static List<(Collider, Collider)> touching = new();
+        static readonly Dictionary<(Type, string), MethodInfo> methods = new();
 
         /// <summary>Starts a fresh, empty scene with clock, timeScale, input and records cleared.</summary>
         public static void NewScene()
@@ -137,7 +137,7 @@ namespace UnityEngine
                 rb.position = p;
             }
             List<Collider> colliders = Live<Collider>().Where(c => c.enabled).ToList();
-            var now = new List<(Collider, Collider)>();
+            List<(Collider, Collider)> now = new();
             for (int i = 0; i < colliders.Count; i++)
                 for (int j = i + 1; j < colliders.Count; j++)
                     if ((colliders[i].isTrigger || colliders[j].isTrigger) && Overlap(colliders[i], colliders[j]))

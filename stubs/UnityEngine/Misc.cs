@@ -53,7 +53,7 @@ namespace UnityEngine
 
     public class Animator : Component
     {
-        readonly Dictionary<string, float> floats = new Dictionary<string, float>();
+        readonly Dictionary<string, float> floats = new();
         public void SetFloat(string name, float value) => floats[name] = value;
         public float GetFloat(string name) => floats.TryGetValue(name, out float value) ? value : 0;
     }
@@ -94,7 +94,7 @@ namespace UnityEngine.UI
 {
     public class Button : Component
     {
-        public Events.UnityEvent onClick = new Events.UnityEvent();
+        public Events.UnityEvent onClick = new();
     }
 }
 

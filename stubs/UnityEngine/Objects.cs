@@ -24,7 +24,7 @@ namespace UnityEngine
 
     public class GameObject : Object
     {
-        internal readonly List<Component> components = new List<Component>();
+        internal readonly List<Component> components = new();
         public string tag = "Untagged";
         public Transform transform { get; }
         public bool activeSelf { get; private set; } = true;
