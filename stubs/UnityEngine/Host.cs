@@ -21,8 +21,9 @@ namespace UnityEngine
         public static string SceneAsked;
         public static bool QuitAsked;
         public static Texture2D CursorTexture;
-        /// <summary>The frame clock, which timeScale does not change, and scaled time.</summary>
-        public static double Clock, ScaledTime;
+        /// <summary>Scaled time; the frame clock, which timeScale does not change, stays inside.</summary>
+        public static double ScaledTime;
+        static double Clock;
 
         internal static readonly List<Object> doomed = new();
         static readonly List<(MonoBehaviour owner, IEnumerator routine, Func<bool> ready)> routines = new();
