@@ -74,7 +74,7 @@ private void OnTriggerStay(Collider other)
         _audioSource.mute = false;
         _audioSource.clip = audio[1];
         _audioSource.Play();
-        other.GetComponent<PickablePieces>().Destroyd();
+        other.GetComponentInParent<PickablePieces>().Destroyd();
         // Runs once both parts have arrived. It plays the take-off clip, adds a rescue and heads
         // to the third position.
         if(pieza1>=1 && pieza2>=1)
@@ -94,11 +94,12 @@ private void OnTriggerStay(Collider other)
         _audioSource.mute = false;
         _audioSource.clip = audio[1];
         _audioSource.Play();
-        other.GetComponent<PickablePieces>().Destroyd();
+        other.GetComponentInParent<PickablePieces>().Destroyd();
         if(pieza1>=1 && pieza2>=1)
         {
             _audioSource.clip = audio[0];
             _audioSource.Play(1);
+            _boxCollider.enabled = false;
             isMoving = true;
             nextPos=2;
             GameController.cont++;

@@ -10,7 +10,7 @@ public class Plataform : MonoBehaviour
     {
         if(other.tag == "Piece" && other.GetComponentInParent<PickablePieces>().isPickable)
         {
-            other.GetComponent<PickablePieces>().Destroyd();
+            other.GetComponentInParent<PickablePieces>().Destroyd();
         }
     }
 }

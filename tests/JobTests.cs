@@ -98,6 +98,7 @@ public class JobTests
         Assert.Equal(1, GameController.cont);
         Assert.True(helicoptero.isMoving && helicoptero.nextPos == 2);
         Assert.Equal(new[] { "pieza", "pieza", "despegue" }, Host.Played.Select(c => c.name).TakeLast(3));
+        Assert.False(Get("Helicoptero1").GetComponent<BoxCollider>().enabled);
         Play("400");
         Near(new Vector3(-6, 40, 10), At("Helicoptero1"));
     }
