@@ -13,8 +13,8 @@ public class GameController : MonoBehaviour
     public Helicoptero[] helicopteros;
     private int i;
     /// <summary>
-    /// Static, so it keeps its value across scene loads in one run. Each helicopter adds one when
-    /// both its parts arrive.
+    /// Static; Start sets it to 0 for each round. Each helicopter adds one when both its parts
+    /// arrive.
     /// </summary>
     public static int cont=0;
     public int timeGame;
@@ -26,6 +26,7 @@ public class GameController : MonoBehaviour
 
     void Start()
     {
+        cont=0;
         StartCoroutine(TimeHel());
         StartCoroutine(TimeGame());
         

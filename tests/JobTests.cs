@@ -116,7 +116,9 @@ public class JobTests
     [Fact]
     public void Round_releases_helicopters_counts_down_and_shows_its_panels()
     {
+        GameController.cont = 3;
         Play("1");
+        Assert.Equal(0, GameController.cont);
         Assert.Equal("179", Get("Tiempo").GetComponent<TMPro.TextMeshProUGUI>().text);
         for (int n = 2; n <= 4; n++)
         {
