@@ -64,10 +64,12 @@ public class GameController : MonoBehaviour
         
     }
     /// <summary>
-    /// Runs timeGame times. Realtime waits keep counting even after Time.timeScale is set to 0.
+    /// Runs timeGame times, or stops at a win. Realtime waits keep counting even after
+    /// Time.timeScale is set to 0.
     /// </summary>
     IEnumerator TimeGame(){
         for(int i=timeGame;i>0;i--){
+            if (GameController.cont == 4) yield break;
             timeGame-=1;
             yield return new WaitForSecondsRealtime(1.0f);
             Debug.Log(timeGame);

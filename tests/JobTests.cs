@@ -146,6 +146,15 @@ public class JobTests
     }
 
     [Fact]
+    public void Four_rescues_win_and_stop_the_countdown_without_game_over()
+    {
+        Play("1");
+        GameController.cont = 4;
+        Play("9100");
+        Assert.True(Active("Win") && !Active("GameOver"));
+    }
+
+    [Fact]
     public void Platform_destroys_dropped_scrap_but_not_carried_scrap()
     {
         Play("30 Horizontal=-1", "1 Vertical=-1", "1 E", "30 Vertical=-1", "50 Horizontal=-1", "1");
