@@ -11,7 +11,6 @@ public class JobTests
     public JobTests()
     {
         Example.Build();
-        GameController.cont = 0;
     }
 
     static void Play(params string[] lines) => Array.ForEach(lines, line => Example.Play(line));
@@ -98,7 +97,7 @@ public class JobTests
         Assert.Equal(1, GameController.cont);
         Assert.True(helicoptero.isMoving && helicoptero.nextPos == 2);
         Assert.Equal(new[] { "pieza", "pieza", "despegue" }, Host.Played.Select(c => c.name).TakeLast(3));
-        Assert.False(Get("Helicoptero1").GetComponent<BoxCollider>().enabled);
+        Assert.False(helicoptero.GetComponent<BoxCollider>().enabled);
         Play("400");
         Near(new Vector3(-6, 40, 10), At("Helicoptero1"));
     }
