@@ -11,7 +11,7 @@ using TMPro;
 public class GameController : MonoBehaviour
 {
     public Helicoptero[] helicopteros;
-    private int i;
+    private int helicopterosLiberados;
     /// <summary>
     /// Static; Start sets it to 0 for each round. Each helicopter adds one when both its parts
     /// arrive.
@@ -57,7 +57,7 @@ public class GameController : MonoBehaviour
     IEnumerator TimeHel(){
         for(int i=0;i<helicopteros.Length;i++){
             helicopteros[i].isMoving=true;
-            this.i+=1;
+            helicopterosLiberados+=1;
             yield return new WaitForSeconds(30);
         }
         
