@@ -1,4 +1,4 @@
-// One test a job of the scripts, each through the example's own scene and input.
+// One test for each thing the scripts do, played through the example's own scene and input.
 using System;
 using System.Linq;
 using UnityEngine;
@@ -6,9 +6,9 @@ using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-public class JobTests
+public class ScriptTests
 {
-    public JobTests()
+    public ScriptTests()
     {
         Example.Build();
     }
